@@ -1,0 +1,121 @@
+using XLua;
+using System.Security.Cryptography;
+using UnityEngine;
+
+public class QuickUnityApplication : MonoBehaviour
+{
+    private static bool gInited;
+    public static bool appQuited
+    {
+        get { if (!gInited) return true; return gAppQuited; }
+    }
+    private static bool gAppQuited = false;
+
+    public const string KeyA = "KEY_PLACEHOLDER_3";
+    public const string KeyB = "KEY_PLACEHOLDER_3";
+
+    public QuickUnityApplication()
+    {
+    }
+
+    void Awake()
+    {
+        DG.Tweening.DOTween.Init(false, true, DG.Tweening.LogBehaviour.ErrorsOnly);
+
+        this.InitializeGame();
+        GameObject.DontDestroyOnLoad(this.gameObject);
+
+        GameObject Socket = GameObject.Find("Socket");
+
+        if(Socket != null)
+        {
+            socketMgr = Socket.GetComponent(typeof(SocketClient)) as SocketClient;
+        }
+    }
+
+    GameObject gameManager;
+    SocketClient socketMgr;
+    void InitializeGame()
+    {
+        if (gameManager != null)
+        {
+            GameManager t = gameManager.GetComponent(typeof(GameManager)) as GameManager;
+            if (t != null) t.Clear();
+            GameObject.Destroy(gameManager);
+        }
+
+        GameObject t1 = GameObject.Find("GameManager");
+        if (t1 != null)
+        {
+            GameManager t2 = t1.GetComponent(typeof(GameManager)) as GameManager;
+            t2.Clear();
+            GameObject.Destroy(t1);
+        }
+
+        gameManager = new GameObject("GameManager");
+        GameManager manager = gameManager.AddComponent(typeof(GameManager)) as GameManager;
+        GameObject.DontDestroyOnLoad(gameManager);
+        gInited = true;
+    }
+
+    void Start()
+    {
+
+    }
+
+    bool fading;
+    float startFadingTimep;
+
+    void Update()
+    {
+
+        if ((Input.GetKey("r") && Input.GetKey("left cmd")) || Input.GetKey(KeyCode.F5))
+        {
+            InitializeGame();
+            Logger.Log("key down", null);
+        }
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            LuaUtils.Log("Escape====");
+            if (startFadingTimep == 0)
+            {
+                startFadingTimep = Time.time;
+                fading          = true;
+            }
+            else
+            {
+                LuaUtils.Log("ExitGameSdk");
+                SDKManager.ExitGameSdk();
+            }
+        }
+        if (fading &&  Time.time - startFadingTimep >= 2)
+        {
+            startFadingTimep = 0;
+            fading = false;
+        }
+    }
+
+    void OnApplicationQuit()
+    {  
+        gAppQuited = true;
+        Logger.Log("<color=#FF4040>退出游戏</color>");
+    }
+
+    void OnApplicationFocus(bool isFocus)
+    {
+        if (socketMgr == null)
+            return;
+
+        if (isFocus)
+        
+           socketMgr.DispatchSocketFocusEvent();
+        
+        else
+        
+            socketMgr.DispatchSocketUnFocusEvent();
+
+    }
+
+
+
+}
