@@ -674,6 +674,11 @@ namespace XLua
         {
             return XLua.LuaDLL.Lua.xlua_pack_decimal(buff, offset + 0, ref field);
         }
+
+        public static bool UnPack(System.IntPtr buff, int offset, out decimal field)
+        {
+            return XLua.LuaDLL.Lua.xlua_unpack_decimal(buff, offset + 0, out field);
+        }
         /// <summary>
         /// True for user structs such as Vector3 or Pedding. False for enums and for primitives
         /// such as int or float, even though those are also value types.
