@@ -51,7 +51,9 @@ namespace XLua
             LuaAPI.lua_pushstdcallcfunction(L, Searcher);
             DoString(Encoding.UTF8.GetBytes("table.insert(package.searchers, 2, ...)"), "searchers", null, 1);
 
-            // The generated register adds its initer from its static constructor: it runs first.
+            // The generated register (in Unity's Assembly-CSharp) adds its initer from its static
+            // constructor: it runs first.
+            try { System.Reflection.Assembly.Load("Assembly-CSharp"); } catch (System.IO.IOException) { }
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
                 var reg = asm.GetType("XLua.CSObjectWrap.XLua_Gen_Initer_Register__");

@@ -301,10 +301,14 @@ return setter, classmeta
             var s = LuaAPI.S(L);
             s.RawGetInteger(LuaRegistry.Index, classMetaRef);
             s.Insert(-5);
-            lua.GetFunction("load_assembly").Call(type.Assembly.GetName().Name);
-            s.GetGlobal("import_type");
+            s.GetGlobal("luanet");
+            s.GetField(-1, "load_assembly");
+            s.PushString(type.Assembly.GetName().Name);
+            s.Call(1, 0);
+            s.GetField(-1, "import_type");
             s.PushString(type.FullName);
             s.Call(1, 1);
+            s.Remove(-2);
             s.PushString(type.FullName);
             s.PushCopy(-6);
             classTables[type] = s.Ref(LuaRegistry.Index);
