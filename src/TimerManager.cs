@@ -7,6 +7,7 @@ using UnityEngine;
 public class TimerManager
 {
     private static TimerManager instance;
+    private static Ticker ticker;
     private List<Timer> timers = new List<Timer>();
 
     /// <summary>
@@ -24,8 +25,12 @@ public class TimerManager
         if (instance == null)
         {
             instance = new TimerManager();
+        }
+        if (ticker == null)
+        {
             GameObject go = new GameObject("TimerManager");
-            go.AddComponent<Ticker>().manager = instance;
+            ticker = go.AddComponent<Ticker>();
+            ticker.manager = instance;
             GameObject.DontDestroyOnLoad(go);
         }
         return instance;

@@ -12,6 +12,7 @@ public abstract class PlayerTest : IDisposable
 
     protected PlayerTest()
     {
+        Environment.SetEnvironmentVariable("player_test", Servers.Http.Port.ToString());
         Player.Reset();
         Application.dataPath = Dir("Assets");
         Application.persistentDataPath = Dir("persistent");
@@ -24,6 +25,12 @@ public abstract class PlayerTest : IDisposable
         string path = Path.Combine(root, name);
         Directory.CreateDirectory(path);
         return path;
+    }
+
+    /// <summary>The game's Lua entry in the data folder.</summary>
+    protected static void WriteMain(string lua)
+    {
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "lua_main.lua"), lua);
     }
 
     protected static void Frames(int count)
@@ -47,5 +54,45 @@ public abstract class PlayerTest : IDisposable
     {
         Player.Reset();
         try { Directory.Delete(root, true); } catch (IOException) { }
+    }
+}
+
+/// <summary>The stand-in resource server for the whole run, its folder laid anew by each test;
+/// http_proxy points at it before any request is made.</summary>
+public static class Servers
+{
+    public static readonly string Folder = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N"));
+    public static readonly GameServer.ResourceServer Http;
+
+    static Servers()
+    {
+        Directory.CreateDirectory(Folder);
+        Http = new GameServer.ResourceServer(Folder);
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Http.Port);
+    }
+
+    /// <summary>The player example's server data, as the folder's whole content.</summary>
+    public static void LayOut()
+    {
+        Directory.Delete(Folder, true);
+        Copy(Path.Combine(AppContext.BaseDirectory, "PlayerData", "Server"), Folder);
+        lock (Http.Requests) Http.Requests.Clear();
+    }
+
+    public static void Copy(string from, string to)
+    {
+        foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(f, target, true);
+        }
+    }
+
+    public static void Write(string relative, string text)
+    {
+        string path = Path.Combine(Folder, relative);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, text);
     }
 }

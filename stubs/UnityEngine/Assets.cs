@@ -23,6 +23,8 @@ namespace UnityEngine
             return FromText(File.ReadAllText(path), Path.GetFileName(path));
         }
 
+        internal static void UnloadAll() { foreach (var b in all.ToArray()) b.Unload(true); }
+
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(path); }
 
         internal static AssetBundle FromText(string text, string name)
@@ -279,6 +281,8 @@ namespace UnityEngine
             public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
             public static Scene GetActiveScene() { return active; }
+
+            internal static void Reset() { buildScenes.Clear(); sceneLoaded = null; active = new Scene(); }
 
             public static AsyncOperation LoadSceneAsync(string sceneName)
             {

@@ -314,6 +314,7 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
+        internal readonly int startFrame = Time.frameCount;
         public AsyncOperation() { Player.operations.Add(this); }
         public bool isDone { get; protected set; }
         public float progress { get; protected set; }
@@ -346,6 +347,8 @@ namespace UnityEngine
             while (sendQueue.TryDequeue(out _)) { }
             Input.Clear();
             Time.Reset();
+            AssetBundle.UnloadAll();
+            SceneManagement.SceneManager.Reset();
             quitRequested = false;
         }
 
@@ -372,7 +375,7 @@ namespace UnityEngine
             foreach (var c in Live()) if (c.started) Call(c, "Update");
             foreach (var co in coroutines.ToArray()) if (!co.atEndOfFrame) co.Step();
             foreach (var c in Live()) if (c.started) Call(c, "LateUpdate");
-            foreach (var op in operations.ToArray()) op.Tick();
+            foreach (var op in operations.ToArray()) if (op.startFrame < Time.frameCount) op.Tick();
             operations.RemoveAll(op => op.isDone);
             foreach (var co in coroutines.ToArray()) if (co.atEndOfFrame) co.Step();
             coroutines.RemoveAll(co => co.done);
