@@ -27,9 +27,34 @@ namespace XLua
 
     public class ObjectTranslator
     {
+        // NLua's per-type metatables get the wraps of the object's type on first sight (__xlua); what
+        // NLua hands back (members, results, constructed objects) is seen here, so a setter that a
+        // wrap names serves even the first assignment.
         const string Setup_ = @"
 local nlua_index, wrapinfo, import = ...
 debug.getregistry().xlua_gettable = function(t, k) return t[k] end
+local function seen(v)
+  local mt = getmetatable(v)
+  if type(mt) == 'table' and rawget(mt, 'cache') and rawget(mt, '__xlua') == nil then wrapinfo(v) end
+end
+local function check(...)
+  for i = 1, select('#', ...) do
+    local v = select(i, ...)
+    if type(v) == 'userdata' then seen(v) end
+  end
+  return ...
+end
+local wrapped = setmetatable({}, {__mode = 'k'})
+local function fix(v)
+  local mt = getmetatable(v)
+  if type(v) == 'userdata' and not (type(mt) == 'table' and rawget(mt, '__call') and not rawget(mt, 'cache')) then seen(v)
+  elseif type(v) == 'function' or type(v) == 'userdata' then
+    local w = wrapped[v]
+    if not w then w = function(...) return check(v(...)) end wrapped[v] = w end
+    return w
+  end
+  return v
+end
 debug.getregistry().luaNet_indexfunction = function(o, k)
   local mt = getmetatable(o)
   local w = rawget(mt, '__xlua')
@@ -40,7 +65,7 @@ debug.getregistry().luaNet_indexfunction = function(o, k)
     local g = w[2][k]
     if g ~= nil then return g(o) end
   end
-  return nlua_index(o, k)
+  return fix(nlua_index(o, k))
 end
 local function setter(setters, fallback)
   return function(o, k, v)
@@ -56,13 +81,13 @@ local function classmeta(cls, meta, getters, setters, proxy, name)
       local nested = import(name .. '+' .. k)
       if nested then rawset(t, k, nested) return nested end
     end
-    return proxy[k]
+    return fix(proxy[k])
   end
   meta.__newindex = function(t, k, v)
     local s = setters[k]
     if s then s(v) else proxy[k] = v end
   end
-  if meta.__call == nil then meta.__call = function(t, ...) return proxy(...) end end
+  if meta.__call == nil then meta.__call = function(t, ...) return check(proxy(...)) end end
   setmetatable(cls, meta)
 end
 local function ns(path)
@@ -72,6 +97,10 @@ local function ns(path)
     local v = import(full) or ns(full)
     rawset(t, k, v)
     return v
+  end, __call = function(t, ...)
+    local args = {...}
+    for i, a in ipairs(args) do args[i] = a.UnderlyingSystemType end
+    return import(path, table.unpack(args))
   end})
 end
 CS = ns(nil)
@@ -134,7 +163,10 @@ return setter, classmeta
         {
             try
             {
-                var type = FindType(LuaAPI.S(L).ToString(1, false));
+                var s = LuaAPI.S(L);
+                var type = FindType(s.ToString(1, false) + (s.GetTop() > 1 ? "`" + (s.GetTop() - 1) : ""));
+                if (type != null && type.IsGenericTypeDefinition)
+                    type = type.MakeGenericType(Enumerable.Range(2, s.GetTop() - 1).Select(i => (Type)ToNet(L, i)).ToArray());
                 if (type == null) { LuaAPI.S(L).PushNil(); return 1; }
                 LoadWrap(type);
                 LuaAPI.lua_getref(L, classTables[type]);
