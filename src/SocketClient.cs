@@ -223,7 +223,13 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     {
         try
         {
-            int length = this.clientSocket.EndReceive(asyncConnect);
+            // A receive of a socket that Closed() has let go of ends here.
+            Socket socket = (Socket)asyncConnect.AsyncState;
+            if (socket != this.clientSocket)
+            {
+                return;
+            }
+            int length = socket.EndReceive(asyncConnect);
             if (length <= 0)
             {
                 this.DispatchSocketDisconnecedEvent();
@@ -281,6 +287,10 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
         {
             this.DispatchSocketErrorEvent(e);
             this.Closed();
+        }
+        catch (ObjectDisposedException)
+        {
+            // 本端已关闭: the receive ended because Closed() closed the socket.
         }
     }
 	

@@ -1,7 +1,7 @@
 // Stand-in for the game's TCP server (not its code): on 127.0.0.1, it answers each client frame
 // [int len][int sid^512^(len-4)][body] (big-endian) with [int bodyLength][body] carrying the same body.
 // A body that starts with "split:" is answered in pieces, one that starts with "twice:" with two
-// replies in one write, so that the client's reassembly runs.
+// replies in one write, so that the client's reassembly runs; "close:" closes the connection.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -72,6 +72,7 @@ namespace GameServer
                         lock (Sids) Sids.Add(sid);
                         var frame = Frame(body);
                         string text = Encoding.UTF8.GetString(body);
+                        if (text.StartsWith("close:")) return;
                         if (text.StartsWith("split:"))
                         {
                             foreach (var piece in new[] { frame[..2], frame[2..5], frame[5..] })

@@ -438,11 +438,17 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !go.keep) Remove(go, true);
         }
 
+        /// <summary>A component without a parameterless constructor is still made: the nearest base
+        /// class's parameterless constructor initializes it.</summary>
         internal static Component Create(Type type)
         {
-            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                return (Component)Activator.CreateInstance(type, true);
-            return (Component)RuntimeHelpers.GetUninitializedObject(type);
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (type.GetConstructor(any, null, Type.EmptyTypes, null) != null) return (Component)Activator.CreateInstance(type, true);
+            var c = RuntimeHelpers.GetUninitializedObject(type);
+            var t = type.BaseType;
+            while (t.GetConstructor(any, null, Type.EmptyTypes, null) == null) t = t.BaseType;
+            t.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(c, null);
+            return (Component)c;
         }
 
         internal static void Awaken(Component c)
