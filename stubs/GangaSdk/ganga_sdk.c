@@ -3,8 +3,8 @@
  * that SDKManager imports. The context is the player's currentActivity; its one field is the
  * player's UnitySendMessage(gameObject, method, message), through which the answers go back:
  * sign-in answers "not signed in", payment answers unpaid (only a test's own call to
- * ganga_test_set_paid makes it answer paid), exit answers its listener. The other calls print
- * the values they take.
+ * ganga_test_set_paid makes it answer paid), exit answers its listener. Every call prints what it
+ * takes; ganga_test_last gives the last such line to a test.
  */
 #include <stdio.h>
 #include <string.h>
@@ -15,6 +15,7 @@ typedef struct { send_message_fn UnitySendMessage; } activity;
 static char login_object[256];
 static char login_listener[256];
 static int test_paid = 0;
+static char last[512];
 
 static void answer(void *context, const char *gameObject, const char *method, const char *message)
 {
@@ -23,7 +24,8 @@ static void answer(void *context, const char *gameObject, const char *method, co
 
 static void say(const char *what, const char *value)
 {
-    printf("[GangaSdk] %s %s\n", what, value);
+    snprintf(last, sizeof last, "%s %s", what, value);
+    printf("[GangaSdk] %s\n", last);
     fflush(stdout);
 }
 
@@ -80,4 +82,9 @@ void setData(void *context, const char *key, const char *value)
 void ganga_test_set_paid(int paid)
 {
     test_paid = paid;
+}
+
+const char *ganga_test_last(void)
+{
+    return last;
 }
