@@ -67,6 +67,24 @@ public class UpdateFlowTests : PlayerTest
     }
 
     [Fact]
+    public void FailedDownloadsAreCheckedAgain()
+    {
+        int packageFailures = 1, updateFailures = 1;
+        Servers.Http.Refuse = path => path.EndsWith("lua.zip") && packageFailures-- > 0
+            || System.Text.RegularExpressions.Regex.IsMatch(path, "/[0-9a-f]{32}$") && updateFailures-- > 0;
+        try
+        {
+            StartPlayer();
+            UntilGameStarts();
+        }
+        finally { Servers.Http.Refuse = path => false; }
+        Assert.Equal(new[] { "DownLoadFileFail:lua.zip", "DownLoadFileFail:" + Data + "notice.txt" },
+            events.Where(e => e.StartsWith("DownLoadFileFail")).Select(e => e.Split('|')[0]));
+        Assert.True(File.Exists(Data + "lua_main.lua"));
+        Assert.Equal("2", File.ReadAllText(Data + "version.txt"));
+    }
+
+    [Fact]
     public void StatusFailureSwitchesToTheSecondResourceServer()
     {
         File.Delete(Path.Combine(Servers.Folder, "status.txt"));

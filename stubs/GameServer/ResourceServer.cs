@@ -32,6 +32,9 @@ namespace GameServer
         /// <summary>Paths asked for, in order (for tests).</summary>
         public readonly List<string> Requests = new List<string>();
 
+        /// <summary>Paths that answer 404 while it says so (for tests).</summary>
+        public Func<string, bool> Refuse = path => false;
+
         public ResourceServer(string folder, int port = 0)
         {
             this.folder = Path.GetFullPath(folder);
@@ -66,7 +69,7 @@ namespace GameServer
                 string path = "/" + string.Join("/", target.Split('?')[0].Split('/', StringSplitOptions.RemoveEmptyEntries));
                 lock (Requests) Requests.Add(path);
                 byte[] body = null;
-                try { body = Answer(Uri.UnescapeDataString(path)); }
+                try { if (!Refuse(path)) body = Answer(Uri.UnescapeDataString(path)); }
                 catch (IOException) { }
                 string head = body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK";
                 body = body ?? Encoding.ASCII.GetBytes("not found");
