@@ -12,7 +12,7 @@ public abstract class PlayerTest : IDisposable
 
     protected PlayerTest()
     {
-        Environment.SetEnvironmentVariable("player_test", Servers.Http.Port.ToString());
+        _ = Servers.Http;
         Player.Reset();
         Application.dataPath = Dir("Assets");
         Application.persistentDataPath = Dir("persistent");
@@ -87,6 +87,11 @@ public static class Servers
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             File.Copy(f, target, true);
         }
+    }
+
+    public static int Requested(Func<string, bool> path)
+    {
+        lock (Http.Requests) return System.Linq.Enumerable.Count(Http.Requests, path);
     }
 
     public static void Write(string relative, string text)

@@ -63,7 +63,7 @@ public class UpdateFlowTests : PlayerTest
         StartPlayer();
         UntilGameStarts();
         Assert.Equal(new[] { "AllreadyNew:", "StartGmae:" }, events);
-        Assert.DoesNotContain(Servers.Http.Requests, r => r.EndsWith(".zip") && !r.EndsWith("updlist.txt.zip") || r.EndsWith("localDataFile"));
+        Assert.Equal(0, Servers.Requested(r => r.EndsWith(".zip") && !r.EndsWith("updlist.txt.zip") || r.EndsWith("localDataFile")));
     }
 
     [Fact]
@@ -134,7 +134,7 @@ public class UpdateFlowTests : PlayerTest
         FramesUntil(() => newer);
         File.WriteAllText(Data + "version.txt", "2");
         am.CheckVer(() => same = true);
-        FramesUntil(() => Servers.Http.Requests.Count(r => r.EndsWith("version.txt")) == 2);
+        FramesUntil(() => Servers.Requested(r => r.EndsWith("version.txt")) == 2);
         Frames(10);
         Assert.False(same);
     }

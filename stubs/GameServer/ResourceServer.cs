@@ -40,19 +40,7 @@ namespace GameServer
             this.folder = Path.GetFullPath(folder);
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            Task.Run(Accept);
-        }
-
-        async Task Accept()
-        {
-            while (true)
-            {
-                TcpClient client;
-                try { client = await listener.AcceptTcpClientAsync(); }
-                catch (ObjectDisposedException) { return; }
-                catch (SocketException) { return; }
-                _ = Task.Run(() => Serve(client));
-            }
+            _ = Connections.Accept(listener, Serve);
         }
 
         void Serve(TcpClient client)

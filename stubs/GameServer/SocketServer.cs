@@ -25,19 +25,7 @@ namespace GameServer
         {
             listener = new TcpListener(IPAddress.Parse(address), port);
             listener.Start();
-            Task.Run(Accept);
-        }
-
-        async Task Accept()
-        {
-            while (true)
-            {
-                TcpClient client;
-                try { client = await listener.AcceptTcpClientAsync(); }
-                catch (ObjectDisposedException) { return; }
-                catch (SocketException) { return; }
-                _ = Task.Run(() => Serve(client));
-            }
+            _ = Connections.Accept(listener, Serve);
         }
 
         static int ReadInt(NetworkStream s)

@@ -96,7 +96,6 @@ namespace UnityEngine
             return assets.FirstOrDefault(a => a.name == name && (type ?? typeof(Object)).IsInstanceOfType(a));
         }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
-        public string[] GetAllScenePaths() { return scenes.ToArray(); }
 
         public void Unload(bool unloadAllLoadedObjects)
         {

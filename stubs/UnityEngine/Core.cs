@@ -62,12 +62,10 @@ namespace UnityEngine
             if (inScene) Player.objects.Add(this);
         }
 
-        public bool activeSelf { get { return activeSelf_; } }
         public bool activeInHierarchy
         {
             get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public GameObject gameObject { get { return this; } }
 
         public void SetActive(bool value)
         {
@@ -101,21 +99,18 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public T[] GetComponents<T>() { return GetComponentsInChildren<T>(true, false); }
         public T GetComponentInChildren<T>() { var a = GetComponentsInChildren<T>(true); return a.Length > 0 ? a[0] : default(T); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive, true); }
-        T[] GetComponentsInChildren<T>(bool includeInactive, bool deep)
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
-            Collect(list, includeInactive, deep);
+            Collect(list, includeInactive);
             return list.ToArray();
         }
-        void Collect<T>(List<T> list, bool includeInactive, bool deep)
+        void Collect<T>(List<T> list, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return;
             foreach (var c in components) if (c is T t && !c.destroyed) list.Add(t);
-            if (!deep) return;
-            foreach (var child in transform.children) child.gameObject.Collect(list, includeInactive, true);
+            foreach (var child in transform.children) child.gameObject.Collect(list, includeInactive);
         }
 
         public void SendMessage(string methodName, object value = null)
@@ -157,7 +152,6 @@ namespace UnityEngine
         public GameObject gameObject { get; private set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject != null ? gameObject.name : base.name; } set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
-        public string tag { get; set; }
         internal void Attach(GameObject go) { gameObject = go; }
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
@@ -173,12 +167,9 @@ namespace UnityEngine
         Transform parent_;
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Quaternion localRotation { get; set; } = new Quaternion(0, 0, 0, 1);
 
         public Transform parent { get { return parent_; } set { SetParent(value); } }
         public Transform root { get { return parent_ == null ? this : parent_.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 position
@@ -214,7 +205,6 @@ namespace UnityEngine
         {
             localPosition = other.localPosition;
             localScale = other.localScale;
-            localRotation = other.localRotation;
         }
     }
 
@@ -253,7 +243,6 @@ namespace UnityEngine
                 if (awoken && gameObject.activeInHierarchy) Player.SetEnabled(this, value);
             }
         }
-        public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -265,7 +254,6 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-        public void StopAllCoroutines() { foreach (var co in Player.coroutines) if (co.owner == this) co.done = true; }
     }
 
     public class YieldInstruction { }
