@@ -85,6 +85,21 @@ public class UpdateFlowTests : PlayerTest
     }
 
     [Fact]
+    public void LuaIsUnpackedFromTheShippedLuabytesWhenMainIsMissing()
+    {
+        File.Move(Path.Combine(Servers.Folder, "androidcqgj", "lua", "lua_main.lua"), Path.Combine(Servers.Folder, "androidcqgj", "lua", "lua_other.lua"));
+        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(Path.Combine(Application.streamingAssetsPath, "luabytes"))))
+        {
+            zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("lua_main.lua"));
+            zip.Write(System.Text.Encoding.UTF8.GetBytes("shipped = true"));
+        }
+        StartPlayer();
+        UntilGameStarts();
+        Assert.Equal("shipped = true", File.ReadAllText(Data + "lua_main.lua"));
+        Assert.True(File.Exists(Data + "lua_other.lua"));
+    }
+
+    [Fact]
     public void StatusFailureSwitchesToTheSecondResourceServer()
     {
         File.Delete(Path.Combine(Servers.Folder, "status.txt"));
