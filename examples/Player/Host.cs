@@ -68,5 +68,6 @@ public static class Host
         BuildLoaderScene();
         Input.ListenToTerminal();
         Run(() => stopped);
+        if (!Player.QuitRequested) Player.Broadcast("OnApplicationQuit");
     }
 }

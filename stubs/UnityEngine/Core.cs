@@ -354,6 +354,7 @@ namespace UnityEngine
             {
                 var go = GameObject.Find(goName);
                 if (go != null) go.SendMessage(method, msg);
+                else Debug.LogError("SendMessage: object " + goName + " not found!");
             }
             dueMessages.Clear();
             while (sendQueue.TryDequeue(out var m)) dueMessages.Add(m);
