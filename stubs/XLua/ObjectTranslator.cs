@@ -105,7 +105,7 @@ local function ns(path)
 end
 CS = ns(nil)
 typeof = function(cls) return cls.UnderlyingSystemType end
-return setter, classmeta
+return setter, classmeta, seen
 ";
         readonly LuaEnv env;
         readonly NLua.Lua lua;
@@ -116,7 +116,7 @@ return setter, classmeta
         internal readonly Dictionary<Type, int[]> objectWraps = new Dictionary<Type, int[]>();
         internal readonly Dictionary<Type, int> classTables = new Dictionary<Type, int>();
         static readonly Dictionary<Type, MethodInfo> unpackers = new Dictionary<Type, MethodInfo>();
-        int setterRef, classMetaRef;
+        int setterRef, classMetaRef, seenRef;
 
         internal ObjectTranslator(LuaEnv env, NLua.Lua lua)
         {
@@ -131,7 +131,8 @@ return setter, classmeta
             main.GetField(LuaRegistry.Index, "luaNet_indexfunction");
             LuaAPI.lua_pushstdcallcfunction(env.L, WrapInfo);
             LuaAPI.lua_pushstdcallcfunction(env.L, ImportType);
-            if (main.PCall(3, 2, 0) != LuaStatus.OK) throw new LuaException(main.ToString(-1, false));
+            if (main.PCall(3, 3, 0) != LuaStatus.OK) throw new LuaException(main.ToString(-1, false));
+            seenRef = main.Ref(LuaRegistry.Index);
             classMetaRef = main.Ref(LuaRegistry.Index);
             setterRef = main.Ref(LuaRegistry.Index);
         }
@@ -240,19 +241,12 @@ return setter, classmeta
             if (o is LuaDLL.lua_CSFunction f) { LuaAPI.lua_pushstdcallcfunction(L, f); return; }
             lua.Push(o);
             if (s.Handle != main.Handle) main.XMove(s, 1);
-            if (s.Type(-1) == LuaType.UserData && s.GetMetaTable(-1))
+            if (s.Type(-1) == LuaType.UserData)
             {
-                // NLua's metatables of object types hold a "cache"; those get the wraps on first sight.
-                bool unseen = s.GetField(-1, "__xlua") == LuaType.Nil;
-                s.Pop(1);
-                unseen = s.GetField(-1, "cache") == LuaType.Table && unseen;
-                s.Pop(2);
-                if (unseen)
-                {
-                    LuaAPI.lua_pushstdcallcfunction(L, WrapInfo);
-                    s.PushCopy(-2);
-                    if (s.PCall(1, 0, 0) != LuaStatus.OK) s.Pop(1);
-                }
+                // The same first sight as for what NLua hands back (seen, in Setup_).
+                s.RawGetInteger(LuaRegistry.Index, seenRef);
+                s.PushCopy(-2);
+                if (s.PCall(1, 0, 0) != LuaStatus.OK) s.Pop(1);
             }
         }
 
