@@ -383,14 +383,15 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     /// </summary>
     public void Closed()
     {
-        if (this.clientSocket != null && this.clientSocket.Connected)
+        Socket socket = this.clientSocket;
+        this.clientSocket = null;
+        if (socket != null && socket.Connected)
         {
-            this.clientSocket.Shutdown(SocketShutdown.Both);
-            this.clientSocket.Close();
+            socket.Shutdown(SocketShutdown.Both);
+            socket.Close();
             this.DispatchSocketClosedEvent();
 
         }
-        this.clientSocket = null;
         this.sid = 0;
     }
     #endregion

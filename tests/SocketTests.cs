@@ -48,12 +48,10 @@ public class SocketTests : PlayerTest
 
         client.Closed();
         Assert.False(client.isConnected());
-        FramesUntil(() => events.Contains("closed"));
-        System.Threading.Thread.Sleep(100);
         client.Connect("127.0.0.1", server.Port);
         client.SendMessage(Body("again"));
         FramesUntil(() => events.Contains("data:again"));
-        Assert.Equal(new[] { "closed", "connected", "data:again" }, events.Skip(5).Where(e => e != "disconnected").Distinct());
+        Assert.Equal(new[] { "closed", "connected", "data:again" }, events.Skip(5));
         events.Clear();
         Assert.Equal(new[] { 0, 1, 2, 0 }, server.Sids);
 
