@@ -54,8 +54,7 @@ public static class Host
         while (!Player.QuitRequested && !stop())
         {
             Player.Frame();
-            int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-            int wait = (int)(Time.frameCount * 1000L / rate - clock.ElapsedMilliseconds);
+            int wait = (int)(Time.time * 1000 - clock.ElapsedMilliseconds);
             if (wait > 0) Thread.Sleep(wait);
         }
     }

@@ -297,7 +297,7 @@ namespace UnityEngine
             class SceneLoad : AsyncOperation
             {
                 readonly string scene;
-                public SceneLoad(string scene) { this.scene = scene; allowSceneActivation = true; }
+                public SceneLoad(string scene) { this.scene = scene; }
                 internal override void Tick()
                 {
                     if (progress < 0.85f) { progress = progress < 0.25f ? 0.3f : progress < 0.55f ? 0.6f : 0.9f; return; }

@@ -114,7 +114,7 @@ namespace XLua
                 state.SetUpValue(-2, 1);
             }
             state.Insert(oldTop + 1);
-            int errFunc = LuaAPI.load_error_func(L, errorFuncRef);
+            LuaAPI.load_error_func(L, errorFuncRef);
             state.Insert(oldTop + 1);
             if (state.PCall(nArgs, -1, oldTop + 1) != LuaStatus.OK) ThrowExceptionFromError(oldTop);
             var results = new List<object>();
