@@ -532,7 +532,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
                     }
                 }
                 string Uri = url + ptresTag + remoteMd5 + "?v=" + random;
-                if (!localFilesTab.ContainsKey(fileName) || !localFilesTab.ContainsValue(remoteMd5))
+                if (!localFilesTab.ContainsKey(fileName) || !remoteMd5.Equals(localFilesTab[fileName]))
                 {
                     downLoadMax += long.Parse(remoteSplit[2]);
                     dList.Add(DownloaderUtil.newUnit(Uri,tempLocalPath,tempLocalPath+"|"+remoteMd5+"|"+remoteSplit[3]));
@@ -590,6 +590,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     {
      
         curdownLoad = 0;
+        downloadFiles.Clear();
         string dataPath = LuaUtils.DataPath;
         string message = string.Empty;
         while (dList.Count > 0)

@@ -66,21 +66,39 @@ public class UpdateFlowTests : PlayerTest
         Assert.Equal(0, Servers.Requested(r => r.EndsWith(".zip") && !r.EndsWith("updlist.txt.zip") || r.EndsWith("localDataFile")));
     }
 
+    static string Md5(string text)
+    {
+        return Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+    }
+
+    [Fact]
+    public void AChangedFileIsDownloadedWhenAnotherFileHasItsNewMd5()
+    {
+        Servers.Write("androidcqgj/update/same.txt", "第二版公告\n");
+        Directory.CreateDirectory(Data);
+        File.WriteAllLines(Data + "updlist.txt", new[] { "notice.txt|" + Md5("第二版公告\n") + "|16|0", "same.txt|" + Md5("old") + "|3|0" });
+        StartPlayer();
+        UntilGameStarts();
+        Assert.Equal("第二版公告\n", File.ReadAllText(Data + "same.txt"));
+    }
+
     [Fact]
     public void FailedDownloadsAreCheckedAgain()
     {
-        int packageFailures = 1, updateFailures = 1;
+        Servers.Write("androidcqgj/update/other.txt", "other");
+        int packageFailures = 1, updateFailures = 2;
         Servers.Http.Refuse = path => path.EndsWith("lua.zip") && packageFailures-- > 0
-            || System.Text.RegularExpressions.Regex.IsMatch(path, "/[0-9a-f]{32}$") && updateFailures-- > 0;
+            || path.EndsWith(Md5("第二版公告\n")) && updateFailures-- > 0;
         try
         {
             StartPlayer();
             UntilGameStarts();
         }
         finally { Servers.Http.Refuse = path => false; }
-        Assert.Equal(new[] { "DownLoadFileFail:lua.zip", "DownLoadFileFail:" + Data + "notice.txt" },
+        Assert.Equal(new[] { "DownLoadFileFail:lua.zip", "DownLoadFileFail:" + Data + "notice.txt", "DownLoadFileFail:" + Data + "notice.txt" },
             events.Where(e => e.StartsWith("DownLoadFileFail")).Select(e => e.Split('|')[0]));
         Assert.True(File.Exists(Data + "lua_main.lua"));
+        Assert.Equal("第二版公告\n", File.ReadAllText(Data + "notice.txt"));
         Assert.Equal("2", File.ReadAllText(Data + "version.txt"));
     }
 
