@@ -189,6 +189,7 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     public void Connect(string ip, int port)
     {
         sid = 0;
+        this.buffer.Clear();
         string IpAddress = ip;
         if (this.clientSocket == null)
         {
@@ -298,7 +299,13 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     {
         try
         {
-            this.clientSocket.EndConnect(asyncConnect);
+            // A connect of a socket that Closed() has let go of ends here.
+            Socket socket = (Socket)asyncConnect.AsyncState;
+            if (socket != this.clientSocket)
+            {
+                return;
+            }
+            socket.EndConnect(asyncConnect);
 
             if (this.isConnected())
             {

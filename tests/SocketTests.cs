@@ -62,6 +62,38 @@ public class SocketTests : PlayerTest
     }
 
     [Fact]
+    public void AReconnectAfterACutFrameGetsItsRepliesWhole()
+    {
+        var cutting = new TcpListener(IPAddress.Loopback, 0);
+        cutting.Start();
+        var client = NewClient();
+        var accepted = cutting.AcceptTcpClientAsync();
+        client.Connect("127.0.0.1", ((IPEndPoint)cutting.LocalEndpoint).Port);
+        using (var peer = accepted.Result) peer.GetStream().Write(new byte[] { 0, 0, 0, 14, (byte)'c', (byte)'u' });
+        cutting.Stop();
+        FramesUntil(() => events.Contains("closed"));
+        client.SendConnect();
+        client.SendMessage(Body("fresh"));
+        FramesUntil(() => events.Count(e => e.StartsWith("data")) == 1);
+        Assert.Equal(new[] { "connected", "disconnected", "closed", "connected", "data:fresh" }, events);
+    }
+
+    [Fact]
+    public void ClosedRightAfterSendConnectLeavesTheProcessRunning()
+    {
+        var client = NewClient();
+        for (int i = 0; i < 200; i++)
+        {
+            client.SendConnect();
+            client.Closed();
+        }
+        System.Threading.Thread.Sleep(200);
+        client.SendConnect();
+        client.SendMessage(Body("alive"));
+        FramesUntil(() => events.Contains("data:alive"));
+    }
+
+    [Fact]
     public void ARefusedConnectionGivesASocketError()
     {
         var unused = new TcpListener(IPAddress.Loopback, 0);
