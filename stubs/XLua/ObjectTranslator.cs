@@ -73,10 +73,20 @@ local function setter(setters, fallback)
     if s then s(o, v) else fallback(o, k, v) end
   end
 end
-local function classmeta(cls, meta, getters, setters, proxy, name)
+local classes = {}
+local function classmeta(cls, meta, getters, setters, proxy, name, base)
+  classes[cls] = {getters, base}
   meta.__index = function(t, k)
     local g = getters[k]
     if g then return g() end
+    local b = base
+    while b do
+      local v = rawget(b, k)
+      if v ~= nil then return v end
+      g = classes[b][1][k]
+      if g then return g() end
+      b = classes[b][2]
+    end
     if type(k) == 'string' then
       local nested = import(name .. '+' .. k)
       if nested then rawset(t, k, nested) return nested end
@@ -316,14 +326,23 @@ return setter, classmeta, seen
                 case LuaType.String: return type.IsAssignableFrom(typeof(string));
                 case LuaType.Boolean: return type.IsAssignableFrom(typeof(bool));
                 case LuaType.Function: return typeof(Delegate).IsAssignableFrom(type) || type == typeof(object);
-                case LuaType.Table: return type.IsAssignableFrom(typeof(LuaTable)) || bridges.ContainsKey(type) || (type.IsValueType && Unpacker(type) != null);
+                case LuaType.Table: return type == typeof(object) || TableConverts(type);
                 default: return type.IsInstanceOfType(ToNet(L, index));
             }
         }
 
+        /// <summary>What a Lua table converts to here and not through NLua: xLua's LuaTable, an
+        /// interface that has a bridge, a struct that CopyByValue unpacks.</summary>
+        internal bool TableConverts(Type type)
+        {
+            return type != typeof(object) && (type.IsAssignableFrom(typeof(LuaTable)) || bridges.ContainsKey(type) || (type.IsValueType && Unpacker(type) != null));
+        }
+
         internal void ClassMeta(IntPtr L, Type type)
         {
-            // Stack: class table, its metatable, static getters, static setters.
+            // Stack: class table, its metatable, static getters, static setters. The base type's
+            // class table comes before NLua's, as xLua's class tables fall back to their base's.
+            if (type.BaseType != null) LoadWrap(type.BaseType);
             var s = LuaAPI.S(L);
             s.RawGetInteger(LuaRegistry.Index, classMetaRef);
             s.Insert(-5);
@@ -338,7 +357,9 @@ return setter, classmeta, seen
             s.PushString(type.FullName);
             s.PushCopy(-6);
             classTables[type] = s.Ref(LuaRegistry.Index);
-            s.Call(6, 0);
+            if (type.BaseType != null && classTables.TryGetValue(type.BaseType, out int baseTable)) s.RawGetInteger(LuaRegistry.Index, baseTable);
+            else s.PushNil();
+            s.Call(7, 0);
         }
     }
 
@@ -424,21 +445,45 @@ return setter, classmeta, seen
             return LuaAPI.S(L).GetField(idx, field_name) != LuaType.Nil;
         }
 
-        /// <summary>The reflection path: NLua serves the type's members. Methods that take Lua tables
-        /// (which NLua cannot hand over as xLua's LuaTable) are registered here.</summary>
+        /// <summary>The reflection path: NLua serves the type's members. What NLua cannot convert from
+        /// a Lua table, the translator converts (TableConverts): the methods that take such a value, and
+        /// the properties and fields of such a type, are registered here.</summary>
         public static void ReflectionWrap(IntPtr L, Type type, bool privateAccessible)
         {
             var translator = ObjectTranslatorPool.Instance.Find(L);
-            var groups = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
-                .Where(m => !m.IsGenericMethodDefinition && m.GetParameters().Any(p => typeof(LuaBase).IsAssignableFrom(p.ParameterType)))
-                .GroupBy(m => (m.Name, m.IsStatic)).ToList();
+            const BindingFlags all = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+            var groups = type.GetMethods(all).Where(m => !m.IsGenericMethodDefinition).GroupBy(m => (m.Name, m.IsStatic))
+                .Where(g => g.Any(m => m.GetParameters().Any(p => translator.TableConverts(p.ParameterType)))).ToList();
+            var setters = type.GetProperties(all).Where(p => p.GetSetMethod() != null && p.GetIndexParameters().Length == 0)
+                .Select(p => (p.Name, Type: p.PropertyType, p.GetSetMethod().IsStatic, Set: (Action<object, object>)p.SetValue))
+                .Concat(type.GetFields(all).Where(f => !f.IsInitOnly && !f.IsLiteral)
+                .Select(f => (f.Name, Type: f.FieldType, f.IsStatic, Set: (Action<object, object>)f.SetValue)))
+                .Where(m => translator.TableConverts(m.Type)).ToList();
             BeginObjectRegister(type, L, translator, 0, 0, 0, 0);
             foreach (var g in groups.Where(g => !g.Key.IsStatic)) RegisterFunc(L, METHOD_IDX, g.Key.Name, Caller(g.ToArray(), 2));
+            foreach (var m in setters.Where(m => !m.IsStatic)) RegisterFunc(L, SETTER_IDX, m.Name, Setter(m.Type, m.Set, 2));
             EndObjectRegister(type, L, translator, null, null, null, null, null);
             BeginClassRegister(type, L, null, 0, 0, 0);
             foreach (var g in groups.Where(g => g.Key.IsStatic)) RegisterFunc(L, CLS_IDX, g.Key.Name, Caller(g.ToArray(), 1));
+            foreach (var m in setters.Where(m => m.IsStatic)) RegisterFunc(L, CLS_SETTER_IDX, m.Name, Setter(m.Type, m.Set, 1));
             RegisterObject(L, translator, CLS_IDX, "UnderlyingSystemType", type);
             EndClassRegister(type, L, translator);
+        }
+
+        /// <summary>A setter of the reflection path: the value at its index (the object at 1 when it is 2).</summary>
+        static LuaDLL.lua_CSFunction Setter(Type type, Action<object, object> set, int value)
+        {
+            return L =>
+            {
+                var translator = ObjectTranslatorPool.Instance.Find(L);
+                try
+                {
+                    set(value == 2 ? translator.FastGetCSObj(L, 1) : null, translator.GetObject(L, value, type));
+                    return 0;
+                }
+                catch (TargetInvocationException e) { return LuaAPI.luaL_error(L, "c# exception:" + e.InnerException); }
+                catch (Exception e) { return LuaAPI.luaL_error(L, "c# exception:" + e); }
+            };
         }
 
         static LuaDLL.lua_CSFunction Caller(MethodInfo[] overloads, int first)
