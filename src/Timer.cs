@@ -67,6 +67,11 @@ public class Timer : EventDispatcher
                 running = false;
                 DispatchEvent(new TimerEvent(TimerEvent.TimerComplete, this));
             }
+            if (delay <= 0)
+            {
+                elapsed = 0; // 无延迟: once a frame
+                break;
+            }
         }
     }
 }

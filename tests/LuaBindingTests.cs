@@ -69,6 +69,14 @@ public class LuaBindingTests : PlayerTest
         Assert.True(e.MoveNext());
         Assert.False(e.MoveNext());
         Assert.Contains("no such function Reset", Assert.Throws<LuaException>(() => e.Reset()).Message);
+
+        env.DoString(@"steps = 0
+            local runner = CS.UnityEngine.GameObject('runner'):AddComponent(typeof(CS.UnityEngine.MonoBehaviour))
+            runner:StartCoroutine({ Current = CS.UnityEngine.WaitForSeconds(0.2), MoveNext = function() steps = steps + 1 return steps < 3 end })");
+        Frames(3);
+        Assert.Equal(1, Get<int>("steps"));
+        Frames(6);
+        Assert.Equal(2, Get<int>("steps"));
     }
 
     [Fact]
@@ -88,6 +96,8 @@ public class LuaBindingTests : PlayerTest
         var s = Get<XLuaTest.MyStruct>("s");
         Assert.Equal((1, 2, 3m, (byte)255), (s.a, s.b, s.c, s.e.c));
         Assert.Equal(new PushAsTableStruct { x = 7, y = 8 }, Get<PushAsTableStruct>("p"));
+        env.DoString("CS.UnityEngine.GameObject('moved').transform.position = {x = 1, y = 2, z = 3}");
+        Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("moved").transform.position);
 
         IntPtr buff = Marshal.AllocHGlobal(64);
         try
@@ -142,23 +152,31 @@ public class LuaBindingTests : PlayerTest
     }
 
     [Fact]
-    public void EnableBehaviourRunsTheTablesLifecycleWithTheTable()
+    public void LuaScriptedComponentsRunTheTablesFunctionsWithTheTable()
     {
-        env.DoString(@"calls = {}
+        env.DoString(@"calls, updates = {}, 0
             local t = {}
             for _, name in ipairs({'Start', 'OnEnable', 'OnDisable', 'OnDestroy'}) do
                 t[name] = function(self) calls[#calls + 1] = name .. tostring(self == t) end
             end
             go = CS.UnityEngine.GameObject('scripted')
-            CS.EnableBehaviour.Add(go, t)");
-        Frames(1);
+            CS.EnableBehaviour.Add(go, t)
+            local u = {}
+            function u:Update() if self == u then updates = updates + 1 end end
+            CS.UpdateBehaviour.Add(go, u)
+            local a = {}
+            function a:OnApplicationFocus(focus) calls[#calls + 1] = 'Focus' .. tostring(focus) .. tostring(self == a) end
+            CS.ApplicationBehaviour.Add(go, a)");
+        Frames(3);
+        Player.Broadcast("OnApplicationFocus", false);
         var go = GameObject.Find("scripted");
         go.SetActive(false);
         go.SetActive(true);
         GameObject.Destroy(go);
         Frames(1);
         env.DoString("result = table.concat(calls, ' ')");
-        Assert.Equal("Starttrue OnDisabletrue OnEnabletrue OnDisabletrue OnDestroytrue", Get<string>("result"));
+        Assert.Equal("Starttrue Focusfalsetrue OnDisabletrue OnEnabletrue OnDisabletrue OnDestroytrue", Get<string>("result"));
+        Assert.Equal(4, Get<int>("updates"));
     }
 
     [Fact]
@@ -172,11 +190,16 @@ public class LuaBindingTests : PlayerTest
         foreach (var t in new[] { twice, forever })
             foreach (var type in new[] { TimerEvent.TimerStart, TimerEvent.Timer, TimerEvent.TimerComplete, TimerEvent.TimerPause, TimerEvent.TimerResume, TimerEvent.TimerStop, TimerEvent.TimerReset })
                 t.AddEventListener(type, e => log += (((TimerEvent)e).timer == twice ? "a" : "b") + e.eventType + " ");
+        var eachFrame = new Timer(0);
+        int ticks = 0;
+        eachFrame.AddEventListener(TimerEvent.Timer, e => { if (++ticks > 100) eachFrame.Stop(); });
         mgr.Add(twice);
         mgr.Add(forever);
+        mgr.Add(eachFrame);
         mgr.StartAll();
         Frames(9);
         Assert.Equal("atimerStart btimerStart atimer atimer atimerComplete btimer ", log);
+        Assert.Equal(9, ticks);
         log = "";
         mgr.SetAllEnabled(false);
         Frames(9);
@@ -188,7 +211,7 @@ public class LuaBindingTests : PlayerTest
         mgr.ResetAll();
         Frames(9);
         Assert.Equal("atimerPause btimerPause atimerResume btimerResume atimerStop btimerStop atimerReset btimerReset ", log);
-        Assert.Equal((2, 0), (mgr.Count, forever.currentCount));
+        Assert.Equal((3, 0), (mgr.Count, forever.currentCount));
         Assert.True(mgr.Remove(twice));
         Assert.False(mgr.Contains(twice));
     }

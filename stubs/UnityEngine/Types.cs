@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): engine types that the project only names
-// (the xLua register), with no behaviour.
+// (the xLua register, the message arguments of the Lua components), with no behaviour.
 namespace UnityEngine
 {
     public struct AnimatorStateInfo { }
@@ -16,6 +16,8 @@ namespace UnityEngine
     public class Canvas : Behaviour { }
     public class ParticleSystem : Component { }
     public class TextMesh : Component { }
+    public class Collider : Component { }
+    public class Collision { }
     public static class PlayerPrefs { }
 
     namespace AI
