@@ -250,6 +250,8 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
                     if (!ZipUtility.UnzipFile(file,dataPath))
                     {
                         Logger.Log("解压增量包文件" + file + "失败");
+                        firstZLDownLoadFile = string.Empty;
+                        DispatchEvent(new DownLoadEvent("DownLoadFileFail", funcId.ToString()));
                         return;
                     }
 
@@ -328,6 +330,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         WWW ycverwww = new WWW(versUrl);
         yield return ycverwww;
         string ycVerstr = ycverwww.text.Trim();
+        ycverwww.Dispose();
         string localVerstr = "1";
         string resVerFile = resPath + "version.txt";
         string downVerFile = dataPath + "version.txt";
@@ -389,8 +392,15 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         string versUrl = url + ptresTag + "version.txt?v=" + random;
         WWW ycverwww = new WWW(versUrl);
         yield return ycverwww;
+        if (ycverwww.error != null && !ycverwww.error.Equals(string.Empty))
+        {
+            DispatchEvent(new DownLoadEvent("DownLoadPachFail", ycverwww.error));
+            ycverwww.Dispose();
+            yield break;
+        }
         LuaUtils.Log("versUrl" + versUrl);
         string ycVerstr = ycverwww.text.Trim();
+        ycverwww.Dispose();
         string localVerstr = "1";
         LuaUtils.Log(versUrl + "checkUrl");
         string resVerFile = resPath + "version.txt";
@@ -481,6 +491,8 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
             if (!ZipUtility.UnzipFile(www.bytes, tempPath, "ZIP_PASSWORD_PLACEHOLDER"))
             {
                 Logger.Log("解压文件失败");
+                DispatchEvent(new DownLoadEvent("DownLoadPachFail", "解压文件失败"));
+                yield break;
             } 
 
             remoteUpdList = File.ReadAllLines(tempUpdList);
@@ -560,6 +572,10 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         if (ZipUtility.UnzipFile(undata,dataPath))
         {
             LuaUtils.Log("解压文件成功" + undata);
+        }
+        else
+        {
+            return;
         }
 
      
@@ -656,8 +672,15 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
             string versUrl = wevurl + ptresTag + "version.txt?v=" + random;
             WWW ycverwww = new WWW(versUrl);
             yield return ycverwww;
+            if (ycverwww.error != null && !ycverwww.error.Equals(string.Empty))
+            {
+                DispatchEvent(new DownLoadEvent("DownLoadPachFail", ycverwww.error));
+                ycverwww.Dispose();
+                yield break;
+            }
             LuaUtils.Log("versUrl" + versUrl);
             string ycVerstr = ycverwww.text.Trim();
+            ycverwww.Dispose();
             string downVerFile = dataPath + "version.txt";
             File.WriteAllLines(dataPath + "updlist.txt", remoteUpdList);
             File.WriteAllText(downVerFile,ycVerstr);
@@ -840,7 +863,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
                 }
             }
 
-            while (downLoadFiles.Count - iserror < finashNum)
+            while (finashNum < downLoadFiles.Count - iserror)
             {
                 LuaUtils.Log("wait undata");
                 yield return new WaitForEndOfFrame();
@@ -853,7 +876,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
                 StartCoroutine(checkPakage());
                 LuaUtils.Log("error continue download");
             }
-            else if (finashNum < downLoadNum)
+            else if (finashNum < dowanLoadNum1)
             {
                 DispatchEvent(new DownLoadEvent("DownLoadFileFail", "请重新启动"));
             }
@@ -1265,6 +1288,11 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     {
         string abName = request.abName;
         AssetBundleInfo bundleInfo = null;
+        if (abName == null)
+        {
+            request.DoLoadCallback(null);
+            yield break;
+        }
         if (!m_LoadedAssetBundles.TryGetValue(abName, out bundleInfo))
         {
             yield return StartCoroutine(OnLoadAssetBundle(abName));

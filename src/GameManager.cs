@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviourBase {
 		yield return www;
 		if (www.error != null) {
 			Logger.Log(www.error);
-			yield return null;
+			yield break;
 		}
 		if (wwwback != null) {
 			wwwback(www.text);
@@ -128,7 +128,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject SDK = GameObject.Find("SDKManager");
         if(SDK!=null){
             GameManager SDKM = SDK.GetComponent(typeof(GameManager)) as GameManager;
-            if(SDKM != null ){
+            if(SDKM != null && SDKM != this){
                 SDKM.Clear();
             }
             Destroy(SDK);
@@ -137,7 +137,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject PT = GameObject.Find("PoolManager");
         if(PT!=null){
             GameManager PTM = PT.GetComponent(typeof(GameManager)) as GameManager;
-            if(PTM != null ){
+            if(PTM != null && PTM != this){
                 PTM.Clear();
             }
             Destroy(PT);
@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject Toast = GameObject.Find("ToastManager");
         if(Toast!=null){
             GameManager ToastM = Toast.GetComponent(typeof(GameManager)) as GameManager;
-            if(ToastM != null ){
+            if(ToastM != null && ToastM != this){
                 ToastM.Clear();
             }
             Destroy(Toast);
@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject LM = GameObject.Find("LuaManager");
         if(LM!=null){
             GameManager LMM = LM.GetComponent(typeof(GameManager)) as GameManager;
-            if(LMM != null ){
+            if(LMM != null && LMM != this){
                 LMM.Clear();
             }
             Destroy(LM);
@@ -164,7 +164,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject QuickUnity = GameObject.Find("QuickUnity");
         if(QuickUnity!=null){
             GameManager QMM = QuickUnity.GetComponent(typeof(GameManager)) as GameManager;
-            if(QMM != null ){
+            if(QMM != null && QMM != this){
                 QMM.Clear();
             }
             Destroy(QuickUnity);
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviourBase {
         GameObject SGM = GameObject.Find("SceneManager");
         if(SGM!=null){
             GameManager SGMM = SGM.GetComponent(typeof(GameManager)) as GameManager;
-            if(SGMM != null ){
+            if(SGMM != null && SGMM != this){
                 SGMM.Clear();
             }
             Destroy(SGM);

@@ -69,7 +69,7 @@ public class QuickUnityApplication : MonoBehaviour
     void Update()
     {
 
-        if ((Input.GetKey("r") && Input.GetKey("left cmd")) || Input.GetKey(KeyCode.F5))
+        if ((Input.GetKeyDown(KeyCode.R) && Input.GetKey("left cmd")) || Input.GetKeyDown(KeyCode.F5))
         {
             InitializeGame();
             Logger.Log("key down", null);

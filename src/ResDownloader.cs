@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Threading;
 using System.Diagnostics;
@@ -20,24 +21,29 @@ public class ResDownloader
             sw.Start();
             wc.DownloadProgressChanged += (sender, e) =>
             {
-                string s = string.Format("{0}/{1}({2} kb/s)", e.BytesReceived / 1024, e.TotalBytesToReceive, (e.BytesReceived / 1024d / sw.Elapsed.TotalSeconds).ToString("0.00"));
+                string s = string.Format("{0}/{1}({2} kb/s)", e.BytesReceived / 1024, e.TotalBytesToReceive / 1024, (e.BytesReceived / 1024d / sw.Elapsed.TotalSeconds).ToString("0.00"));
                 if (OnProgress != null)
                 {
                     OnProgress(s);
-                }
-                if (e.BytesReceived == e.TotalBytesToReceive && e.ProgressPercentage == 100)
-                {
-                    sw.Reset();
-                    if (OnSuccess != null)
-                    {
-                        OnSuccess(e.TotalBytesToReceive);
-                    }
                 }
             };
             wc.DownloadFileCompleted += (sender, e) =>
             {
                 Interlocked.Decrement(ref _curDownloadingCount);
                 LuaUtils.Log("完成数量" + _curDownloadingCount);
+                if (e.Error != null)
+                {
+                    if (OnError != null)
+                    {
+                        OnError(e.Error);
+                    }
+                    return;
+                }
+                sw.Reset();
+                if (OnSuccess != null)
+                {
+                    OnSuccess(new FileInfo(fileName).Length);
+                }
                 if (onSuccessData != null)
                 {
                     onSuccessData(null);

@@ -78,7 +78,7 @@ public class SceneManager : MonoBehaviour {
                 }
             }
 			
-			else if (mOperation.progress >= 0.9f) {
+			else if (mOperation.progress >= 0.9f && !turend) {
 				if (progress < 100) {
 					progress++;			
 				}else{

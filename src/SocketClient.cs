@@ -399,6 +399,10 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
             this.DispatchSocketClosedEvent();
 
         }
+        else if (socket != null)
+        {
+            socket.Close();
+        }
         this.sid = 0;
     }
     #endregion

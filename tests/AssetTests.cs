@@ -70,12 +70,13 @@ public class AssetTests : PlayerTest
         var am = NewAssetsManager();
         var got = new List<string>();
         am.LoadPrefabAsync("UI/Panel", "Panel", o => got.Add("panel:" + o.name));
+        am.LoadAssetAsync("no_such_bundle", "x", o => got.Add("missing:" + (o == null)));
         am.LoadAssetAsync("sound_click", "click", o => got.Add("click:" + o.name));
         am.LoadPrefabAsync("UI/Panel", "Panel", o => got.Add("again:" + o.name));
         Assert.Empty(got);
-        FramesUntil(() => got.Count == 3);
+        FramesUntil(() => got.Count == 4);
         Frames(5);
-        Assert.Equal(new[] { "panel:Panel", "click:click", "again:Panel" }, got);
+        Assert.Equal(new[] { "panel:Panel", "missing:True", "click:click", "again:Panel" }, got);
         Assert.Equal(4, am.getLoadedABCount());
     }
 
@@ -101,6 +102,7 @@ public class AssetTests : PlayerTest
 
         foreach (var name in new[] { "Socket", "SDKManager", "PoolManager", "ToastManager", "LuaManager", "QuickUnity", "SceneManager" })
             new GameObject(name);
+        GameObject.Find("QuickUnity").AddComponent<GameManager>();
         gm.Clear();
         Frames(1);
         foreach (var name in new[] { "Socket", "SDKManager", "PoolManager", "ToastManager", "LuaManager", "QuickUnity", "SceneManager" })

@@ -118,6 +118,16 @@ public class UpdateFlowTests : PlayerTest
     }
 
     [Fact]
+    public void AFailedUnzipOrVersionRequestIsNotTakenAsDone()
+    {
+        Servers.Write("androidcqgj/lua.zip", "not a zip");
+        File.Delete(Path.Combine(Servers.Folder, "androidcqgj", "version.txt"));
+        StartPlayer();
+        FramesUntil(() => events.Contains("DownLoadPachFail:404 Not Found"));
+        Assert.False(File.Exists(Data + "unLocalDataLog"));
+    }
+
+    [Fact]
     public void StatusFailureSwitchesToTheSecondResourceServer()
     {
         File.Delete(Path.Combine(Servers.Folder, "status.txt"));
@@ -144,7 +154,7 @@ public class UpdateFlowTests : PlayerTest
     {
         Servers.Write("androidcqgj/roles7_7/role.txt", "role 7");
         var am = new GameObject("AssetsManager").AddComponent<AssetsManager>();
-        Listen(am, "FuncZLResDownLoad", "FuncZLResDownLoadFinish");
+        Listen(am, "FuncZLResDownLoad", "FuncZLResDownLoadFinish", "DownLoadFileFail");
         Assert.Equal(1, am.checkFunctionRes(7));
         am.startDownFuncPackge(7);
         Assert.Equal(2, am.checkFunctionRes(7));
@@ -156,6 +166,11 @@ public class UpdateFlowTests : PlayerTest
         var last = events.Last(e => e.StartsWith("FuncZLResDownLoad:")).Split(':')[1].Split('|');
         Assert.Equal("7", last[0]);
         Assert.Equal(last[2], last[1]);
+
+        Servers.Write("androidcqgj/roles7_8.zip", "not a zip");
+        am.startDownFuncPackge(8);
+        FramesUntil(() => events.Contains("DownLoadFileFail:8"));
+        Assert.Equal(1, am.checkFunctionRes(8));
     }
 
     [Fact]
@@ -182,6 +197,13 @@ public class UpdateFlowTests : PlayerTest
         gm.getPostData(t => text = t, "http://res.example/androidcqgj/version.txt");
         FramesUntil(() => text != null);
         Assert.Equal("2\n", text);
+        string failed = null;
+        gm.getPostData(t => failed = t, "http://res.example/androidcqgj/missing.txt");
+        FramesUntil(() => Servers.Requested(r => r.EndsWith("missing.txt")) == 1);
+        Frames(20);
+        System.Threading.Thread.Sleep(200);
+        Frames(2);
+        Assert.Null(failed);
 
         string file = Data + "notice.txt";
         bool done = false;
@@ -189,6 +211,11 @@ public class UpdateFlowTests : PlayerTest
         FramesUntil(() => done);
         Assert.Equal("第二版公告\n", File.ReadAllText(file));
         Assert.Equal(0, ResDownloader.CurDownloadingCount);
+        Exception error = null;
+        bool wrongly = false;
+        ResDownloader.Download("http://res.example/androidcqgj/missing.txt", Data + "missing.txt", null, null, e => error = e, d => wrongly = true);
+        FramesUntil(() => error != null);
+        Assert.False(wrongly);
     }
 
     [Fact]
