@@ -78,7 +78,7 @@ public class SceneManager : MonoBehaviour {
                 }
             }
 			
-			else if (mOperation.progress >= 0.9f && !turend) {
+			else if (mOperation.progress >= 0.9f && !mOperation.allowSceneActivation) {
 				if (progress < 100) {
 					progress++;			
 				}else{

@@ -240,5 +240,9 @@ public class UpdateFlowTests : PlayerTest
             Assert.Equal(progress.OrderBy(p => p), progress);
             Assert.Equal(1, am.getLoadedABCount());
         }
+        Scenes.buildScenes.Add("Other");
+        sm.onLoadScene("Other");
+        Frames(10);
+        Assert.Equal("Other", Scenes.GetActiveScene().name);
     }
 }
