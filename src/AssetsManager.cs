@@ -88,8 +88,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     {
         ZipConstants.DefaultCodePage = System.Text.Encoding.UTF8.CodePage;
         string abname = "StreamingAssets";
-        string realName = string.Empty; 
-        realName = LuaUtils.DataPath + "StreamingAssets";
+        string realName = LuaUtils.DataPath + "StreamingAssets";
         if (!File.Exists(realName))
         {
             realName = Application.streamingAssetsPath + "/" + "StreamingAssets";
@@ -238,11 +237,11 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
 
         string dataPath = LuaUtils.DataPath;
         long curSizes = 0;
-        DownloaderUtil.SingleDownload(DownloaderUtil.newUnit(url,file,string.Empty),(curSize,tolSize,isFinash) =>
+        DownloaderUtil.SingleDownload(DownloaderUtil.newUnit(url,file,string.Empty),(curSize,totalSize,isFinish) =>
         {
             curSizes += curSize;
-            DispatchEvent(new DownLoadEvent("FuncZLResDownLoad",funcId+"|"+curSizes+"|"+tolSize));
-            if (isFinash)
+            DispatchEvent(new DownLoadEvent("FuncZLResDownLoad",funcId+"|"+curSizes+"|"+totalSize));
+            if (isFinish)
             {
                 if (file.EndsWith(".zip", StringComparison.Ordinal))
                 {
@@ -283,9 +282,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     public int checkFunctionRes(int checkFunc)
     {
         string dataPath = LuaUtils.DataPath;
-        string url = AppConst.WebUrl + ptresTag;
         string funcFileName = "roles7_" + checkFunc + ".zip";
-        List<string>  zlDownLoadFiles = new List<string>();
         string file = dataPath + "zlDownLoadLog.txt";
         if (!File.Exists(file))
         {
@@ -323,7 +320,6 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     {
         string dataPath = LuaUtils.DataPath;
         string resPath = LuaUtils.AppContentPath();
-        string tempPath = LuaUtils.tempPath;
         string url = AppConst.WebUrl + "/";
         string random = DateTime.Now.ToString("yyyymmddhhmmss");
         string versUrl = url + ptresTag + "version.txt?v=" + random;
@@ -608,14 +604,13 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         curdownLoad = 0;
         downloadFiles.Clear();
         string dataPath = LuaUtils.DataPath;
-        string message = string.Empty;
         while (dList.Count > 0)
         {
-            DownloaderUtil.BatchDownload(dList, (curSize, size, unit, isFinash) =>
+            DownloaderUtil.BatchDownload(dList, (curSize, size, unit, isFinish) =>
             {
                 string[] parames = unit.parames.Split('|');
                
-                if (isFinash)
+                if (isFinish)
                 {
                     if (File.Exists(dataPath + "updlist.txt"))
                     {
@@ -667,9 +662,9 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         else
         {
             downLoadNum = 0;
-            string wevurl = AppConst.WebUrl + "/";
+            string webUrl = AppConst.WebUrl + "/";
             string random = DateTime.Now.ToString("yyyymmddhhmmss");
-            string versUrl = wevurl + ptresTag + "version.txt?v=" + random;
+            string versUrl = webUrl + ptresTag + "version.txt?v=" + random;
             WWW ycverwww = new WWW(versUrl);
             yield return ycverwww;
             if (ycverwww.error != null && !ycverwww.error.Equals(string.Empty))
@@ -684,7 +679,6 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
             string downVerFile = dataPath + "version.txt";
             File.WriteAllLines(dataPath + "updlist.txt", remoteUpdList);
             File.WriteAllText(downVerFile,ycVerstr);
-            message = "更新完成!!";
             DispatchEvent(new DownLoadEvent("AllreadyNew", string.Empty));
         }
     }
@@ -797,30 +791,30 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     public IEnumerator downLoadPakageFile()
     {
         string dataPath = LuaUtils.DataPath;
-        long tatolsize=0;
+        long totalSize=0;
         DownloaderUtil.reset();
-        int dowanLoadNum1 = downLoadFiles.Count;
-        int iserror = 0;
-        int finashNum = 0;
+        int fileCount = downLoadFiles.Count;
+        int errorNum = 0;
+        int finishNum = 0;
         curdownLoad = 0;
-        int jynum = 0;
+        int unzippingNum = 0;
         string unLocalDataLog = LuaUtils.DataPath + "unLocalDataLog";
-        yield return StartCoroutine(DownloaderUtil.BatchDownloadData(downLoadFiles, (curSize, size, unit, isFinash) =>
+        yield return StartCoroutine(DownloaderUtil.BatchDownloadData(downLoadFiles, (curSize, size, unit, isFinish) =>
                 {
                     curdownLoad += curSize;
-                    tatolsize = size;
-                    if (isFinash)
+                    totalSize = size;
+                    if (isFinish)
                     {
                         LuaUtils.Log("add====="+unit.parames);
-                        Interlocked.Increment(ref jynum);
+                        Interlocked.Increment(ref unzippingNum);
                         unResData(unit.parames,dataPath + unit.parames,dataPath);
-                        Interlocked.Decrement(ref jynum);
-                        Interlocked.Increment(ref finashNum);
+                        Interlocked.Decrement(ref unzippingNum);
+                        Interlocked.Increment(ref finishNum);
                     }
                 }, (unit) =>
                 {
                     LuaUtils.Log("error" + unit.parames + "uri====" + unit.downUrl);
-                    Interlocked.Increment(ref iserror);
+                    Interlocked.Increment(ref errorNum);
                     DispatchEvent(new DownLoadEvent("DownLoadFileFail", unit.parames));
                 }
             )
@@ -829,9 +823,9 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
             yield return new WaitForEndOfFrame();
             string undataStr = ".";
             int n = 0;
-            while (DownloaderUtil.CurDownloadingCount < dowanLoadNum1) //至少一个文件下载失败的情况  
+            while (DownloaderUtil.CurDownloadingCount < fileCount) //至少一个文件下载失败的情况  
             {
-                if (jynum > 0)
+                if (unzippingNum > 0)
                 {
                     if (n >= 30 )
                     {
@@ -858,12 +852,12 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
                 {
                     DispatchEvent(new DownLoadEvent("DownLoading",
                         string.Format("{0}M/{1}M", (curdownLoad / 1024d/1024d/2d).ToString("0.00"),
-                            (tatolsize / 1024L/1024d/2d).ToString("0.00"))));
+                            (totalSize / 1024L/1024d/2d).ToString("0.00"))));
                     yield return new WaitForEndOfFrame();
                 }
             }
 
-            while (finashNum < downLoadFiles.Count - iserror)
+            while (finishNum < downLoadFiles.Count - errorNum)
             {
                 LuaUtils.Log("wait undata");
                 yield return new WaitForEndOfFrame();
@@ -871,12 +865,12 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
 
 
            
-            if (iserror > 0)
+            if (errorNum > 0)
             {
                 StartCoroutine(checkPakage());
                 LuaUtils.Log("error continue download");
             }
-            else if (finashNum < dowanLoadNum1)
+            else if (finishNum < fileCount)
             {
                 DispatchEvent(new DownLoadEvent("DownLoadFileFail", "请重新启动"));
             }
@@ -893,7 +887,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     {
         string dataPath = LuaUtils.DataPath; //游戏数据目录
         string resPath = LuaUtils.AppContentPath();
-        string luaFileName = "lua_main".ToLower() + ".lua";
+        string luaFileName = "lua_main.lua";
 
         if (!File.Exists(dataPath + luaFileName))
         {
@@ -1100,8 +1094,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     /// <param name="sceneName"></param>
     public void LoadSceneAsync(SceneManager sc, string sceneName)
     {
-        string abName = string.Empty;
-        abName = "levels_" + sceneName.Replace("/", "_");
+        string abName = "levels_" + sceneName.Replace("/", "_");
         abName = abName.ToLower();
         LuaUtils.Log("加载场景" + abName);
         if (!abName.EndsWith(".unity3d", StringComparison.Ordinal))
@@ -1364,8 +1357,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
     public void unScene(String sceneName,bool isThorough)
     {
         AssetBundleInfo bundleInfo = null;
-        String abName = string.Empty;
-        abName = sceneName + "_scenes";
+        String abName = sceneName + "_scenes";
         m_LoadedAssetBundles.TryGetValue(abName, out bundleInfo);
         if (bundleInfo == null)
         {
@@ -1382,7 +1374,7 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
 
     public void loadTextureResRes()
     {
-        AssetBundleInfo assetBundle = GetAssetBundleInfo("textures".ToLower() + ".unity3d");
+        GetAssetBundleInfo("textures.unity3d");
 
     }
 
