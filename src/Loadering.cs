@@ -43,11 +43,10 @@ public class Loadering : MonoBehaviour
 	{
 		// The prefab must be instantiated before the Find calls below, because they look up
 		// objects by the names it brings into the scene.
-		GameObject load = (GameObject)Instantiate (assetsMgr.LoadPrefab ("Login/SceneLoader", "SceneLoader"));
+		GameObject load = Instantiate (assetsMgr.LoadPrefab ("Login/SceneLoader", "SceneLoader"));
 		load.transform.SetParent (background.transform);
 		load.transform.localPosition = Vector3.zero;
 		load.transform.localScale = Vector3.one;
-		GameObject loading = GameObject.Find ("Loading");
 		loadingBarImg = GameObject.Find ("LoadingBarImg").GetComponent<Image> ();
 		lbar = GameObject.Find ("bar").GetComponent<Text> ();
 		lb_up_desc = GameObject.Find ("updesc").GetComponent<Text> ();
@@ -64,7 +63,7 @@ public class Loadering : MonoBehaviour
 		assetsMgr.AddEventListener ("DownLoadPachFail", downLoadPachFail);
 		assetsMgr.AddEventListener ("DownLoadFileFail", downLoadFileFail);
 		assetsMgr.AddEventListener ("AllreadyNew", allreadyNew);
-		assetsMgr.AddEventListener ("StartGmae", startGmae);
+		assetsMgr.AddEventListener ("StartGmae", startGame);
 		assetsMgr.AddEventListener ("UnRes", UnRes);
 		// All listeners are registered before the check starts, so no event it raises is missed.
 		assetsMgr.checkClientStatus();
@@ -103,9 +102,9 @@ public class Loadering : MonoBehaviour
 
 		loadingBarImg.fillAmount =f;
 		if (!LuaUtils.IsWifi)
-			lb_up_desc.text = "正在使用流量加载文件"+(string)data.context + "（仅加载一次）";
+			lb_up_desc.text = "正在使用流量加载文件"+data.context + "（仅加载一次）";
 		else
-			lb_up_desc.text = "正在使用wifi加载文件"+(string)data.context+ "（仅加载一次）";
+			lb_up_desc.text = "正在使用wifi加载文件"+data.context+ "（仅加载一次）";
 				
 	}
 
@@ -139,7 +138,7 @@ public class Loadering : MonoBehaviour
 	private void allreadyNew(Event data){
 		
 		// Only the download-phase listeners are removed. StartGmae and UnRes stay registered
-		// because loadData can still raise them; startGmae removes those two afterwards.
+		// because loadData can still raise them; startGame removes those two afterwards.
 		RemoveListeners ();
 		// The manager must survive the switch to LoginScene.
 		DontDestroyOnLoad (assetsMgr.gameObject);
@@ -148,7 +147,7 @@ public class Loadering : MonoBehaviour
 	}
 
 
-	private void startGmae(Event data)
+	private void startGame(Event data)
 	{
 		GameObject am = GameObject.Find("SceneManager");
 		SceneManager sceneMgr = am.GetComponent(typeof(SceneManager)) as SceneManager;
@@ -157,7 +156,7 @@ public class Loadering : MonoBehaviour
 		assetsMgr.loadTextureResRes();
 		// Called after texture loading; scene progress then drives the bar through updateCallback.
 		loadScenesOk ("ok");
-		assetsMgr.RemoveEventListener ("StartGmae", startGmae);
+		assetsMgr.RemoveEventListener ("StartGmae", startGame);
 		assetsMgr.RemoveEventListener ("UnRes", UnRes);
 	}
 

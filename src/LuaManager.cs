@@ -194,8 +194,6 @@ public class LuaManager : MonoBehaviour {
     }
     // 自定义luaEnv查找路径
     byte[] LoadLuaFile(ref string filename){
-        byte[] bytes = null;
-        bytes = ReadFile(filename);
-        return bytes;
+        return ReadFile(filename);
     }
 }

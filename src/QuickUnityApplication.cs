@@ -44,16 +44,16 @@ public class QuickUnityApplication : MonoBehaviour
             GameObject.Destroy(gameManager);
         }
 
-        GameObject t1 = GameObject.Find("GameManager");
-        if (t1 != null)
+        GameObject oldGameManager = GameObject.Find("GameManager");
+        if (oldGameManager != null)
         {
-            GameManager t2 = t1.GetComponent(typeof(GameManager)) as GameManager;
-            t2.Clear();
-            GameObject.Destroy(t1);
+            GameManager oldManager = oldGameManager.GetComponent(typeof(GameManager)) as GameManager;
+            oldManager.Clear();
+            GameObject.Destroy(oldGameManager);
         }
 
         gameManager = new GameObject("GameManager");
-        GameManager manager = gameManager.AddComponent(typeof(GameManager)) as GameManager;
+        gameManager.AddComponent(typeof(GameManager));
         GameObject.DontDestroyOnLoad(gameManager);
         gInited = true;
     }
@@ -64,7 +64,7 @@ public class QuickUnityApplication : MonoBehaviour
     }
 
     bool fading;
-    float startFadingTimep;
+    float startFadingTime;
 
     void Update()
     {
@@ -77,9 +77,9 @@ public class QuickUnityApplication : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             LuaUtils.Log("Escape====");
-            if (startFadingTimep == 0)
+            if (startFadingTime == 0)
             {
-                startFadingTimep = Time.time;
+                startFadingTime = Time.time;
                 fading          = true;
             }
             else
@@ -88,9 +88,9 @@ public class QuickUnityApplication : MonoBehaviour
                 SDKManager.ExitGameSdk();
             }
         }
-        if (fading &&  Time.time - startFadingTimep >= 2)
+        if (fading &&  Time.time - startFadingTime >= 2)
         {
-            startFadingTimep = 0;
+            startFadingTime = 0;
             fading = false;
         }
     }

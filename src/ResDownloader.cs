@@ -56,7 +56,7 @@ public class ResDownloader
             catch (Exception e)
             {
                 Interlocked.Decrement(ref _curDownloadingCount);
-                LuaUtils.LogError(e); ;
+                LuaUtils.LogError(e);
                 if (OnError != null)
                 {
                     OnError(e);

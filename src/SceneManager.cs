@@ -14,7 +14,7 @@ public class SceneManager : MonoBehaviour {
     private AsyncOperation mOperation;
 	private int toProgress = 0;
     private int progress = 0;
-    private const string tExec = "LoaderIng";
+    private const string loaderScene = "LoaderIng";
 	private const string empty = "empty";
 	public bool turend = false;
 	private string sceneName;
@@ -37,7 +37,7 @@ public class SceneManager : MonoBehaviour {
 		this.sceneName = sceneName;
 		// "LoaderIng" loads directly. Other names go through AssetsManager.LoadSceneAsync with
 		// this manager.
-		if( !this.sceneName.Equals(tExec) ){
+		if( !this.sceneName.Equals(loaderScene) ){
 			AssetsManager.getInstance().LoadSceneAsync(this,sceneName);
 		}else{
 			onLoadScene(sceneName);
@@ -68,7 +68,7 @@ public class SceneManager : MonoBehaviour {
 			if (mOperation.isDone) {
 				if (mLoadSceneDoneCallback != null)
 				{
-					if( !sceneName.Equals(tExec) ){
+					if( !sceneName.Equals(loaderScene) ){
 						mLoadSceneDoneCallback(new Event(string.Empty));
 
 					}
@@ -85,7 +85,7 @@ public class SceneManager : MonoBehaviour {
 
 					// For "LoaderIng" the done callback fires before activation. For other scenes
 					// it fires once isDone is true.
-					if( sceneName.Equals(tExec) ){
+					if( sceneName.Equals(loaderScene) ){
 						if( mLoadSceneDoneCallback != null ){
 							mLoadSceneDoneCallback(new Event(string.Empty));
 						}

@@ -94,7 +94,7 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     /// <summary>
     /// 派发网络断线事件
     /// </summary>
-    protected void DispatchSocketDisconnecedEvent()
+    protected void DispatchSocketDisconnectedEvent()
     {
 
         this.DispatchEvent(new SocketEvent(SocketEvent.Disconnected, this));
@@ -220,20 +220,20 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
 
     }
 
-    private void receiveCallback(IAsyncResult asyncConnect)
+    private void receiveCallback(IAsyncResult asyncReceive)
     {
         try
         {
             // A receive of a socket that Closed() has let go of ends here.
-            Socket socket = (Socket)asyncConnect.AsyncState;
+            Socket socket = (Socket)asyncReceive.AsyncState;
             if (socket != this.clientSocket)
             {
                 return;
             }
-            int length = socket.EndReceive(asyncConnect);
+            int length = socket.EndReceive(asyncReceive);
             if (length <= 0)
             {
-                this.DispatchSocketDisconnecedEvent();
+                this.DispatchSocketDisconnectedEvent();
 
                 this.Closed();
                 return;
@@ -348,7 +348,7 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
             bool success = async.AsyncWaitHandle.WaitOne(5000, true);
             if (!success)
             {
-                this.DispatchSocketDisconnecedEvent(); // 发送超时可以判断为断线
+                this.DispatchSocketDisconnectedEvent(); // 发送超时可以判断为断线
             }
         }
         catch (SocketException e)
@@ -360,11 +360,11 @@ public class SocketClient : MonoBehaviourBase, IThreadEventDispatcher
     /// <summary>
     /// send 加密放在这
     /// </summary>
-    /// <param name="buffer1"></param>
-    public void SendMessage(ByteBuffer buffer1)
+    /// <param name="packet"></param>
+    public void SendMessage(ByteBuffer packet)
     {
         int sid_xor = this.sid ^ 512;
-        byte[] bytes = buffer1.ToArray();
+        byte[] bytes = packet.ToArray();
         int oldLen = bytes.Length + 4;
         ByteBuffer newBuffer = ByteBuffer.Allocate(oldLen + 4);
         sid_xor = sid_xor ^ (oldLen - 4);
