@@ -798,7 +798,6 @@ public class AssetsManager : MonoBehaviourBase,IThreadEventDispatcher
         int finishNum = 0;
         curdownLoad = 0;
         int unzippingNum = 0;
-        string unLocalDataLog = LuaUtils.DataPath + "unLocalDataLog";
         yield return StartCoroutine(DownloaderUtil.BatchDownloadData(downLoadFiles, (curSize, size, unit, isFinish) =>
                 {
                     curdownLoad += curSize;
